@@ -231,7 +231,7 @@ namespace UnityEngine
 
 	/// <summary>
 	/// The frame loop in Unity's order: Start on new scripts, queued input, Update, coroutines, OnGUI,
-	/// then a requested scene load, whose scripts get Awake at once. An exception in a script is
+	/// then a requested scene load, whose scripts get Awake, then Start, at once. An exception in a script is
 	/// logged and the game goes on.
 	/// </summary>
 	public static class Engine
@@ -278,11 +278,7 @@ namespace UnityEngine
 		{
 			frameCount++;
 			time += FrameTime * Time.timeScale;
-			foreach (MonoBehaviour script in Scripts().Where(s => !s.started))
-			{
-				script.started = true;
-				Call(script, "Start");
-			}
+			StartScripts();
 			Action[] input = queued.ToArray();
 			queued.Clear();
 			foreach (Action action in input)
@@ -322,6 +318,17 @@ namespace UnityEngine
 			Scenes.Build(scene);
 			foreach (GameObject go in objects.Skip(kept).ToArray())
 				Awake(go);
+			StartScripts();
+		}
+
+		/// <summary>Start, once, on each script that has not had it, before its first Update.</summary>
+		static void StartScripts()
+		{
+			foreach (MonoBehaviour script in Scripts().Where(s => !s.started))
+			{
+				script.started = true;
+				Call(script, "Start");
+			}
 		}
 
 		internal static void Awake(GameObject go)

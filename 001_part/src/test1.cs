@@ -231,7 +231,7 @@ using System.Threading;
 	 /// </summary>
 	 void Update()
 	 {
-		 if (NGUITools.GetActive(object_GameScreenSprite) && NGUITools.GetActive(object_PausePromptSprite) == false && NGUITools.GetActive(object_LevelCompletionSprite) == false && NGUITools.GetActive(object_LevelFailedSprite) == false && Input.GetKeyDown(KeyCode.Escape))
+		 if (NGUITools.GetActive(object_GameScreenSprite) && NGUITools.GetActive(object_PausePromptSprite) == false && NGUITools.GetActive(object_LevelCompletionSprite) == false && NGUITools.GetActive(object_LevelFailedSprite) == false && !NGUITools.GetActive(object_Panel_SubmitBoard) && Input.GetKeyDown(KeyCode.Escape))
 		 {
 			 // Setting the lock stops clicks while paused. timeScale 0 also freezes the countdown
 			 // and the animation waits.
@@ -251,10 +251,10 @@ using System.Threading;
 		 }
 		 label_TimerLabel.text = "" + RegularContent.targetTime_accordingTo_Level;
 		 label_ClicksLabel.text = "" + target_clicks_number;
-		 // The level ends when either the timer or the click budget reaches zero. isScoreToSubmit
-		 // makes the pass or fail outcome happen only once, because Update keeps running after
-		 // that.
-		 if (RegularContent.targetTime_accordingTo_Level==0 || target_clicks_number==0)
+		 // The level ends when the timer reaches zero, or the click budget does and the last tap's
+		 // move has been applied (the input lock is released). isScoreToSubmit makes the pass or
+		 // fail outcome happen only once, because Update keeps running after that.
+		 if (RegularContent.targetTime_accordingTo_Level==0 || (target_clicks_number==0 && _isLevelCompleted == false))
 		 {
 			 if (isScoreToSubmit)
 			 {
@@ -1159,7 +1159,7 @@ using System.Threading;
 
 	void Button_Pause()
 	{
-		_isLevelCompleted = false;
+		_isLevelCompleted = true;
 		Time.timeScale = 0f;
 		NGUITools.SetActive(object_PausePromptSprite, true);
 	}
@@ -1178,6 +1178,7 @@ using System.Threading;
 	}
 	void Button_Menu_failed()
 	{
+		Application.LoadLevel("test");
 	}
 
 	void Button_SubmitScore_TimeClicks()

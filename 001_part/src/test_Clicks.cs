@@ -244,10 +244,10 @@ public class test_Clicks : MonoBehaviour {
 
 	//Check for back key press and change condition for pause and resume
 	void Update () {
-		// Escape pauses only during live play, when no pause, win or fail prompt is showing. A
-		// second Escape closes the pause prompt. With no prompt open, Escape closes the submit
-		// board.
-		if (NGUITools.GetActive(object_GameScreenSprite) && !NGUITools.GetActive(object_PausePromptSprite) && !NGUITools.GetActive(object_LevelCompletionSprite) && !NGUITools.GetActive(object_LevelFailedSprite) && Input.GetKeyDown(KeyCode.Escape))
+		// Escape pauses only during live play, when no pause, win or fail prompt and no submit
+		// board is showing. A second Escape closes the pause prompt. With the submit board open,
+		// Escape closes it.
+		if (NGUITools.GetActive(object_GameScreenSprite) && !NGUITools.GetActive(object_PausePromptSprite) && !NGUITools.GetActive(object_LevelCompletionSprite) && !NGUITools.GetActive(object_LevelFailedSprite) && !NGUITools.GetActive(object_Panel_SubmitBoard) && Input.GetKeyDown(KeyCode.Escape))
 		{
 			_isLevelCompleted = true;
 			NGUITools.SetActive (object_PausePromptSprite, true);

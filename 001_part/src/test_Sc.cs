@@ -1330,7 +1330,7 @@ public class test_Sc : MonoBehaviour {
 		yield return new WaitForSeconds (0.1f);	
 		// This walks through frames 1 to 4 of the swap set on one cell, the cell at the bottom of
 		// the vertical run in the clicked column.
-		if (COUNTER < cube_Animation_Swap.Length - 1)
+		if (list_ToDestroy.Count >= 2 && COUNTER < cube_Animation_Swap.Length - 1)
 		{
 			COUNTER++;
 			print (("last_southDown_row_matched "+last_southDown_row_matched+" col_ClickedCube"+col_ClickedCube));

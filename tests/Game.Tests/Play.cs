@@ -11,15 +11,15 @@ static class Play
 {
 	public static readonly List<string> Log = new List<string>();
 
-	public static void Start(string scene, int level, int seed = 1)
+	public static void Start(string scene, int level, int target = 40, int time = 30, int clicks = 10, int seed = 1)
 	{
 		PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "GameTests.prefs");
 		File.Delete(PlayerPrefs.FilePath);
 		PlayerPrefs.Reload();
 		RegularContent.level_clicked = level;
-		RegularContent.targetScore_accordingTo_level = 40;
-		RegularContent.targetTime_accordingTo_Level = 30;
-		RegularContent.targetClicks_accordingTo_Level = 10;
+		RegularContent.targetScore_accordingTo_level = target;
+		RegularContent.targetTime_accordingTo_Level = time;
+		RegularContent.targetClicks_accordingTo_Level = clicks;
 		RegularContent.LevelArray = new int[51];
 		Scenes.ScoreScript = typeof(test_Score);
 		Log.Clear();
@@ -32,6 +32,12 @@ static class Play
 	public static void Tap(string name)
 	{
 		Engine.Queue(() => GameObject.Find(name).SendMessage("OnClick"));
+		Engine.Frame();
+	}
+
+	public static void Key()
+	{
+		Engine.Press(KeyCode.Escape);
 		Engine.Frame();
 	}
 
