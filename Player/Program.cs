@@ -63,7 +63,7 @@ static void Show()
 		.Select(go => go.GetComponent<UISprite>() == null ? go.name : go.name + " (" + go.GetComponent<UISprite>().spriteName + ")").ToArray();
 	if (others.Length > 0) Console.WriteLine("  shown: " + string.Join(", ", others));
 	foreach (AudioSource music in Engine.Objects.Select(go => go.GetComponent<AudioSource>()).Where(a => a != null))
-		Console.WriteLine("  music volume " + music.volume + ", _CkechSound " + gamelogic_engine._CkechSound + (gamelogic_engine.is_show_prompt ? ", exit prompt shown" : ""));
+		Console.WriteLine("  music volume " + music.volume + ", _CkechSound " + gamelogic_engine._CkechSound + (gamelogic_engine.is_show_prompt ? ", exit prompt shown" : "") + (gamelogic_engine.is_active_menu ? ", menu active" : ""));
 	GameObject[] cells = Engine.Objects.Where(go => grid != null && go.transform.parent == grid.transform).ToArray();
 	if (cells.Length == 0) return;
 	int rows = cells.Max(c => int.Parse(c.name.Split('_')[0])) + 1, cols = cells.Max(c => int.Parse(c.name.Split('_')[1])) + 1;

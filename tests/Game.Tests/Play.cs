@@ -11,10 +11,10 @@ static class Play
 {
 	public static readonly List<string> Log = new List<string>();
 
-	public static void Start(string scene, int level, int target = 40, int time = 30, int clicks = 10, int seed = 1)
+	public static void Start(string scene, int level, int target = 40, int time = 30, int clicks = 10, int seed = 1, string prefs = "")
 	{
 		PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "GameTests.prefs");
-		File.Delete(PlayerPrefs.FilePath);
+		File.WriteAllText(PlayerPrefs.FilePath, prefs);
 		PlayerPrefs.Reload();
 		RegularContent.level_clicked = level;
 		RegularContent.targetScore_accordingTo_level = target;
