@@ -36,7 +36,7 @@ while (!Engine.Stopped && (line = Console.ReadLine()) != null)
 	case "tap": Engine.Queue(() => Find(word[1])?.SendMessage("OnClick")); break;
 	case "send": Engine.Queue(() => Find("UI Root")?.SendMessage(word[1])); break;
 	case "key": Engine.Press(KeyCode.Escape); break;
-	case "type": Find(word[1]).GetComponent<UILabel>().text = word.Length > 2 ? word[2] : ""; break;
+	case "type": Find(word[1])?.GetComponent<UILabel>().text = word.Length > 2 ? word[2] : ""; break;
 	case "click": Engine.Click = new Vector3(float.Parse(word[1]), float.Parse(word[2]), 0); break;
 	case "prompt": gamelogic_engine.is_show_prompt = true; break;
 	case "wait": Engine.Wait(float.Parse(word[1])); continue;

@@ -12,7 +12,7 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		public virtual string name { get; set; }
+		public string name;
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
@@ -93,7 +93,6 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
-		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
@@ -139,9 +138,7 @@ namespace UnityEngine
 		public static Quaternion identity { get { return new Quaternion(); } }
 	}
 
-	public class YieldInstruction { }
-
-	public class WaitForSeconds : YieldInstruction
+	public class WaitForSeconds
 	{
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
@@ -158,7 +155,6 @@ namespace UnityEngine
 	{
 		/// <summary>Game time passes at this rate; 0 freezes WaitForSeconds.</summary>
 		public static float timeScale = 1f;
-		public static float time { get { return (float)Engine.time; } }
 	}
 
 	public static class Random
@@ -180,7 +176,6 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		public static string loadedLevelName { get { return Engine.SceneName; } }
 		/// <summary>As in Unity, the scene changes at the end of the current frame.</summary>
 		public static void LoadLevel(string name) { Engine.pendingScene = name; }
 		public static void OpenURL(string url) { Debug.Log("[browser] open " + url); }
@@ -231,8 +226,8 @@ namespace UnityEngine
 
 	/// <summary>
 	/// The frame loop in Unity's order: Start on new scripts, queued input, Update, coroutines, OnGUI,
-	/// then a requested scene load, whose scripts get Awake, then Start, at once. An exception in a script is
-	/// logged and the game goes on.
+	/// then a requested scene load, whose scripts get Awake, then Start, at once. An exception in a
+	/// script is logged and the game goes on.
 	/// </summary>
 	public static class Engine
 	{
@@ -254,7 +249,7 @@ namespace UnityEngine
 		public static Vector3? Click;
 		public static IEnumerable<GameObject> Objects { get { return objects; } }
 
-		/// <summary>Starts afresh: no objects, time 0, the named scene loaded and awake.</summary>
+		/// <summary>Starts afresh: no objects, time 0, the named scene loaded and started.</summary>
 		public static void Start(string scene)
 		{
 			objects.Clear();

@@ -20,6 +20,15 @@ public class ModeTests
 	}
 
 	[Fact]
+	public void TimeRunningOutAtTheTargetPassesTheLevel()
+	{
+		Play.Start("cubegameTime", 11, target: 0, time: 1);
+		Engine.Wait(1.5f);
+		Assert.True(Play.Shown("LevelCompletionSprite"));
+		Assert.False(Play.Shown("LevelFailedSprite"));
+	}
+
+	[Fact]
 	public void ClicksSpentBelowTheTargetFail()
 	{
 		Play.Start("cubegameClicks", 21, clicks: 2);

@@ -44,4 +44,16 @@ public class ScoreModeTests
 		Assert.Equal("0", Play.Label("ScoreLabel"));
 		Assert.Equal(before, Play.Board());
 	}
+
+	[Fact]
+	public void APassWithoutANewBestShowsTheLevelCompletePromptAndSavesTheLevel()
+	{
+		Play.Start("cubegameScore", 3, target: 2, prefs: "Old_Score=1000");
+		Play.Tap(Play.Cell(run => run >= 2));
+		Engine.Wait(1);
+
+		Assert.True(Play.Shown("LevelCompletionSprite"));
+		Assert.False(Play.Shown("Panel - SubmitBoard"));
+		Assert.Equal(1, PlayerPrefsX.GetIntArray("LevelArray")[3]);
+	}
 }
