@@ -36,7 +36,7 @@ public class SubmitBoardTests
 	}
 
 	[Fact]
-	public void SubmitPostsTheScoreToTheServer()
+	public async Task SubmitPostsTheScoreToTheServer()
 	{
 		int port = ProxyToFreePort();
 		HttpListener server = new HttpListener();
@@ -59,8 +59,9 @@ public class SubmitBoardTests
 		server.Stop();
 
 		Assert.Equal("Submit Score Successfully!!!", Play.Label("NoticeBoardText"));
-		Assert.StartsWith("/unity/games/savescore.aspx?", received.Result);
-		var fields = HttpUtility.ParseQueryString(received.Result.Split('?')[1]);
+		string form = await received;
+		Assert.StartsWith("/unity/games/savescore.aspx?", form);
+		var fields = HttpUtility.ParseQueryString(form.Split('?')[1]);
 		Assert.Equal("1035", fields["gameid"]);
 		Assert.Equal("Alice", fields["name"]);
 		Assert.Equal(score, fields["score"]);
