@@ -2,7 +2,6 @@
 // which follows the standard http_proxy setting. A coroutine that yields a WWW resumes in the first
 // frame after the answer has come (the frame waits for it, up to the timeout).
 using System;
-using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using System.Collections.Generic;

@@ -62,10 +62,7 @@ public class ModeTests
 	[Fact]
 	public void ALoneTapInTest_ScKeepsTheCellsColour()
 	{
-		Play.Start("cubegameScore", 1);
-		Scenes.ScoreScript = typeof(test_Sc);
-		Engine.Start("cubegameScore");
-		Engine.Frame();
+		Play.Start("cubegameScore", 1, scoreScript: typeof(test_Sc));
 		string lone = Play.Cell(run => run == 1);
 		string colour = GameObject.Find(lone).GetComponent<UISprite>().spriteName;
 

@@ -11,7 +11,7 @@ static class Play
 {
 	public static readonly List<string> Log = new List<string>();
 
-	public static void Start(string scene, int level, int target = 40, int time = 30, int clicks = 10, int seed = 1, string prefs = "")
+	public static void Start(string scene, int level, int target = 40, int time = 30, int clicks = 10, int seed = 1, string prefs = "", System.Type scoreScript = null)
 	{
 		PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "GameTests.prefs");
 		File.WriteAllText(PlayerPrefs.FilePath, prefs);
@@ -21,7 +21,7 @@ static class Play
 		RegularContent.targetTime_accordingTo_Level = time;
 		RegularContent.targetClicks_accordingTo_Level = clicks;
 		RegularContent.LevelArray = new int[51];
-		Scenes.ScoreScript = typeof(test_Score);
+		Scenes.ScoreScript = scoreScript ?? typeof(test_Score);
 		Log.Clear();
 		Engine.Log = Log.Add;
 		UnityEngine.Random.InitState(seed);
