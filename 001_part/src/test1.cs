@@ -234,14 +234,16 @@ using System.Threading;
 		 if (NGUITools.GetActive(object_GameScreenSprite) && NGUITools.GetActive(object_PausePromptSprite) == false && NGUITools.GetActive(object_LevelCompletionSprite) == false && NGUITools.GetActive(object_LevelFailedSprite) == false && !NGUITools.GetActive(object_Panel_SubmitBoard) && Input.GetKeyDown(KeyCode.Escape))
 		 {
 			 // Setting the lock stops clicks while paused. timeScale 0 also freezes the countdown
-			 // and the animation waits.
+			 // and the animation waits, so resuming puts back the lock that a move or
+			 // regeneration held.
+			 _isPauseCheck = _isLevelCompleted;
 			 _isLevelCompleted = true;
 			 Time.timeScale = 0f;
 			 NGUITools.SetActive(object_PausePromptSprite, true);
 		 }
 		 else if (NGUITools.GetActive(object_PausePromptSprite) && Input.GetKeyDown(KeyCode.Escape))
 		 {
-			 _isLevelCompleted = false;
+			 _isLevelCompleted = _isPauseCheck;
 			 Time.timeScale = 1f;
 			 NGUITools.SetActive(object_PausePromptSprite, false);
 		 }
@@ -1109,7 +1111,7 @@ using System.Threading;
 
 	void Button_Menu()
 	{
-		
+		Time.timeScale = 1f;
 		Application.LoadLevel("test");
 	}
 
@@ -1159,6 +1161,7 @@ using System.Threading;
 
 	void Button_Pause()
 	{
+		_isPauseCheck = _isLevelCompleted;
 		_isLevelCompleted = true;
 		Time.timeScale = 0f;
 		NGUITools.SetActive(object_PausePromptSprite, true);
@@ -1166,18 +1169,19 @@ using System.Threading;
 
 	void Button_Resume()
 	{
-		_isLevelCompleted = false;
+		_isLevelCompleted = _isPauseCheck;
 		Time.timeScale = 1f;
 		NGUITools.SetActive(object_PausePromptSprite, false);
 	}
 
 	void Button_Menu_Pause()
 	{
-
+		Time.timeScale = 1f;
 		Application.LoadLevel("test");
 	}
 	void Button_Menu_failed()
 	{
+		Time.timeScale = 1f;
 		Application.LoadLevel("test");
 	}
 
@@ -1323,14 +1327,11 @@ using System.Threading;
 
 			StopCoroutine("Cube_Anim_Wait_Score_Reverse");
 			
-			
+			_isLevelCompleted = false;
 			// The board must be refilled before None_Match_Condition scans it. That scan may lock
-			// input again and start a regeneration.
+			// input again and start a regeneration, which unlocks clicks when it ends.
 			itemClickedPartTwo();
 			None_Match_Condition();
-			// This unlocks clicks even if None_Match_Condition has just started
-			// Cube_Anim_Regenerate. That coroutine also sets the flag to false when it ends.
-			_isLevelCompleted = false;
 		}
 	}
 
@@ -1398,6 +1399,7 @@ using System.Threading;
 
 	public void SetSubmitScore_On()
 	{
+		_isLevelCompleted = true;
 		NGUITools.SetActive(object_Panel_SubmitBoard, true);
 		NGUITools.SetActive(object_LevelCompletionSprite, false);
 		GameObject.Find("UI Root").transform.GetComponent<SubmitScoreUI>().SetStart();

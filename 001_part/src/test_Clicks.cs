@@ -255,7 +255,7 @@ public class test_Clicks : MonoBehaviour {
 		
 		else if (NGUITools.GetActive(object_PausePromptSprite) && Input.GetKeyDown(KeyCode.Escape))
 		{
-			_isLevelCompleted = false;
+			_isLevelCompleted = list_ToDestroy.Count > 0;
 			NGUITools.SetActive (object_PausePromptSprite, false);
 		}
 
@@ -331,7 +331,9 @@ public class test_Clicks : MonoBehaviour {
 			return;
 		}
 
-		if (!_isLevelCompleted) {
+		// The clear animation runs on while paused and releases the lock at its end, so the
+		// pause prompt itself also stops taps.
+		if (!_isLevelCompleted && !NGUITools.GetActive(object_PausePromptSprite)) {
 			_isLevelCompleted = true;
 
 			// A click is spent even when the tap matches nothing. A lone tile still costs one
@@ -367,14 +369,6 @@ public class test_Clicks : MonoBehaviour {
 			// One point per cleared tile, the tapped one included. For example, tapping a tile
 			// with 2 matches to the right and 1 above adds 4.
 			score = score+((list_ToDestroy.Count));
-			
-			// A win needs the target score reached with clicks at exactly 0, so the level ends on
-			// its last click. The prompt checks keep a level that is already decided from firing
-			// twice.
-			if (!NGUITools.GetActive(object_LevelFailedSprite) && !NGUITools.GetActive(object_LevelCompletionSprite) && score >= target_score && target_clicks_number == 0) {
-				RegularContent.score_1_50 = score;
-				ScoreSubmission();
-			}
 			
 			//Clears the list for new value of clicks
 			list_ToDestroy.Clear();
@@ -419,6 +413,14 @@ public class test_Clicks : MonoBehaviour {
 		else{
 			//Clears the list for new value of clicks
 			list_ToDestroy.Clear();
+		}
+
+		// A win needs the target score reached with clicks at exactly 0, so the level ends on
+		// its last click, even one on a lone tile. The prompt checks keep a level that is already
+		// decided from firing twice.
+		if (!NGUITools.GetActive(object_LevelFailedSprite) && !NGUITools.GetActive(object_LevelCompletionSprite) && score >= target_score && target_clicks_number == 0) {
+			RegularContent.score_1_50 = score;
+			ScoreSubmission();
 		}
 
 		// A loss is checked after scoring, so a last click that reaches the target counts as a
@@ -959,7 +961,8 @@ public class test_Clicks : MonoBehaviour {
 	}
 	
 	void Button_Resume(){
-		_isLevelCompleted = false;
+		// A clear still animating keeps the lock until it ends.
+		_isLevelCompleted = list_ToDestroy.Count > 0;
 		NGUITools.SetActive (object_PausePromptSprite, false);
 	}
 	
@@ -1088,11 +1091,12 @@ public class test_Clicks : MonoBehaviour {
 			COUNTER_ANIMATION = 0;
 			StopCoroutine("Cube_Anim_Wait_Score_Reverse");
 
-			// The order matters here. The clear and score are applied first, then the board is
-			// tested for moves, then input is released.
+			// The order matters here. Input is released first, then the clear and score are
+			// applied and the board is tested for moves, so that the end of the level or a
+			// regeneration can lock it again.
+			_isLevelCompleted = false;
 			itemClickedPartTwo();
 			None_Match_Condition ();
-			_isLevelCompleted = false;
 		}
 	}
 	
@@ -1149,6 +1153,7 @@ public class test_Clicks : MonoBehaviour {
 	/// Shows the submit board in place of the completion prompt.
 	/// </summary>
 	public void SetSubmitScore_On(){
+		_isLevelCompleted = true;
 		NGUITools.SetActive (object_Panel_SubmitBoard, true);
 		NGUITools.SetActive (object_LevelCompletionSprite, false);
 		GameObject.Find ("UI Root").transform.GetComponent<SubmitScoreUI> ().SetStart ();

@@ -199,7 +199,7 @@ public class test_Sc : MonoBehaviour {
 		}
 		else if ( NGUITools .GetActive (object_PausePromptSprit ) == true && NGUITools .GetActive (object_Panel_SubmitBoard ) ==false && Input .GetKeyDown (KeyCode.Escape ) == true)
 		{
-			_isLevelCompleted =false ;
+			_isLevelCompleted =list_ToDestroy.Count > 0 ;
 			NGUITools .SetActive (object_PausePromptSprit ,false);
 		}
 		else if ( NGUITools .GetActive (object_Panel_SubmitBoard ) == true &&  Input .GetKeyDown (KeyCode.Escape ) == true){
@@ -411,10 +411,12 @@ public class test_Sc : MonoBehaviour {
 	#region	itemClicked
 	void itemClicked(GameObject go)
 	{	
-		// _isLevelCompleted also serves as the input lock while paused. Both pause paths set it,
-		// so a paused board ignores taps.
-		if(_isLevelCompleted == false)
+		// _isLevelCompleted is the input lock: a tap holds it until its animations end, and both
+		// pause paths set it. The animations run on while paused, so the pause prompt also stops
+		// taps.
+		if(_isLevelCompleted == false && NGUITools .GetActive (object_PausePromptSprit) == false)
 		{
+			_isLevelCompleted = true;
 			string str =go.name ;
 			
 			string temp_str = str;
@@ -1174,7 +1176,7 @@ public class test_Sc : MonoBehaviour {
 	
 	void Button_Resume()
 	{
-		_isLevelCompleted = false;
+		_isLevelCompleted = list_ToDestroy.Count > 0;
 		NGUITools .SetActive (object_PausePromptSprit ,false);
 	}	//	End		// 	Button_Resume
 #endregion
@@ -1347,6 +1349,8 @@ public class test_Sc : MonoBehaviour {
 			// The counter is reset so the next click plays the full swap animation again.
 			COUNTER = 0;
 			StopCoroutine ("SwapWait");
+			// Released before the move is applied, so that LevelCompletePrompt can lock it again.
+			_isLevelCompleted = false;
 			itemClickedPartTwo();
 		}
 	}

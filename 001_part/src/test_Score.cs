@@ -222,7 +222,7 @@ List<string> list_ToDestroy = new List<string>();
 			
 			
 			if(Input.GetKeyDown(KeyCode.Escape)){
-				_isLevelCompleted = false;
+				_isLevelCompleted = list_ToDestroy.Count > 0;
 				NGUITools.SetActive(object_PausePromptSprit,false);
 			}
 		}
@@ -231,6 +231,7 @@ List<string> list_ToDestroy = new List<string>();
 			
 			
 			if(Input.GetKeyDown(KeyCode.Escape)){
+				_isLevelCompleted = false;
 				NGUITools.SetActive(object_Panel_SubmitBoard,false);
 			}
 		}
@@ -1295,7 +1296,8 @@ List<string> list_ToDestroy = new List<string>();
 	}
 	
 	/// <summary>
-	/// Setting the lock stops taps while paused. Button_Resume clears it.
+	/// Setting the lock stops taps while paused. Button_Resume clears it, unless a tapped move is
+	/// still animating: the end of that move clears it.
 	/// </summary>
 	void Button_Pause(){
 		
@@ -1305,7 +1307,7 @@ List<string> list_ToDestroy = new List<string>();
 	
 	void Button_Resume(){
 		
-		_isLevelCompleted = false;
+		_isLevelCompleted = list_ToDestroy.Count > 0;
 		NGUITools.SetActive(object_PausePromptSprit,false);
 	}
 	
@@ -1485,13 +1487,13 @@ List<string> list_ToDestroy = new List<string>();
 			COUNTER_ANIMATION = 0;
 			StopCoroutine("Cube_Anim_Wait_Score_Reverse");
 			
+			// Released before the move is applied, so that a lock set by the level's end or by
+			// None_Match_Condition for Cube_Anim_Regenerate stays set.
+			_isLevelCompleted = false;
+			
 			itemClickedPartTwo();
 			
 			None_Match_Condition();
-			
-			// Runs right after None_Match_Condition, including when that started
-			// Cube_Anim_Regenerate.
-			_isLevelCompleted = false;
 			
 		}
 		

@@ -233,7 +233,9 @@ public class test_Time : MonoBehaviour {//UI
 			    && (!(NGUITools.GetActive (object_Panel_SubmitBoard)))
 			    && Input.GetKeyDown (KeyCode.Escape)) {
 				
-				// Locks tile clicks while paused.
+				// Locks tile clicks while paused; resuming puts back the lock as it was, since a
+				// move or regeneration frozen by the pause still holds it.
+				_isPauseCheck = _isLevelCompleted;
 				_isLevelCompleted = true;
 				// to freeze the game.
 				Time.timeScale = 0;
@@ -245,7 +247,7 @@ public class test_Time : MonoBehaviour {//UI
 			         && (!(NGUITools.GetActive (object_Panel_SubmitBoard)))
 			         && Input.GetKeyDown (KeyCode.Escape)) {
 
-				_isLevelCompleted = false;
+				_isLevelCompleted = _isPauseCheck;
 				Time.timeScale = 1;
 				NGUITools.SetActive (object_PausePromptSprite, false);
 			} else if ((NGUITools.GetActive (object_Panel_SubmitBoard))
@@ -1157,6 +1159,7 @@ public class test_Time : MonoBehaviour {//UI
 
 	void Button_Pause(){
 		//Pause Prompt Sprite
+		_isPauseCheck=_isLevelCompleted;
 		_isLevelCompleted=true;
 		Time.timeScale=0;
 		NGUITools.SetActive(object_PausePromptSprite,true);
@@ -1166,7 +1169,7 @@ public class test_Time : MonoBehaviour {//UI
 	void Button_Resume(){
 
 		//To Resume the GamePlay.
-		_isLevelCompleted=false;
+		_isLevelCompleted=_isPauseCheck;
 		Time.timeScale=1;
 		//Hides the panel.
 		NGUITools.SetActive(object_PausePromptSprite,false);
@@ -1174,12 +1177,14 @@ public class test_Time : MonoBehaviour {//UI
 
 	void Button_Menu_Pause(){
 
-		//Load the menu scene.
+		//Unfreeze, then load the menu scene.
+		Time.timeScale=1;
 		Application.LoadLevel ("test");
 	}
 
 	void Button_Menu_failed(){
-		//Load the menu scene.
+		//Unfreeze, then load the menu scene.
+		Time.timeScale=1;
 		Application.LoadLevel ("test");
 	}
 		
@@ -1307,7 +1312,7 @@ public class test_Time : MonoBehaviour {//UI
 
 	/// <summary>
 	/// The second animation stage, at 0.05s per frame using the swap frames. When it ends, it
-	/// applies the result, checks for dead boards and unlocks input. That order matters:
+	/// unlocks input, applies the result and checks for dead boards. That order matters:
 	/// None_Match_Condition may lock input again for a regeneration, and clearing the lock
 	/// afterwards would unlock it.
 	/// </summary>
@@ -1330,11 +1335,11 @@ public class test_Time : MonoBehaviour {//UI
 			COUNTER_ANIMATION=0;
 			StopCoroutine ("Cube_Anim_Wait_Score_Reverse");
 
+			_isLevelCompleted = false;
 			// This is where arr, the score and the sprites actually change. Everything before this
 			// was only visual.
 			itemClickedPartTwo ();
 			None_Match_Condition ();
-			_isLevelCompleted = false;
 		}
 
 	}

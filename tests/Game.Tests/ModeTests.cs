@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -41,6 +42,51 @@ public class ModeTests
 		Play.Tap(lone);
 		Engine.Wait(1);
 		Assert.True(Play.Shown("LevelFailedSprite"));
+
+		Play.Tap(lone);
+		Engine.Wait(1);
+		Assert.Equal("0", Play.Label("ClicksLabel"));
+	}
+
+	[Fact]
+	public void ALastClickOnALoneTileWinsOnceTheTargetIsReached()
+	{
+		Play.Start("cubegameClicks", 21, target: 2, clicks: 2);
+		Play.Tap(Play.Cell(run => run >= 2));
+		Engine.Wait(1);
+		Assert.False(Play.Shown("Panel - SubmitBoard"));
+
+		Play.Tap(Play.Cell(run => run == 1));
+		Engine.Wait(1);
+		Assert.True(Play.Shown("Panel - SubmitBoard"));
+	}
+
+	[Theory]
+	[InlineData("cubegameScore")]
+	[InlineData("cubegameClicks")]
+	public void ATapWhileTheBoardRegeneratesChangesNothing(string scene)
+	{
+		// With this seed the first pair's move leaves no pair, so the board regenerates. Each run
+		// records the board and labels frame by frame, one with a tap during the regeneration.
+		string[][] frames = new string[2][];
+		for (int run = 0; run < 2; run++)
+		{
+			Play.Start(scene, 1, seed: 191);
+			Play.Tap(Play.Cell(count => count >= 2));
+			for (int frame = 0; frame < 50 && !Play.Board().Cast<string>().All(sprite => sprite.StartsWith("ani_")); frame++)
+				Engine.Frame();
+			Assert.All(Play.Board().Cast<string>(), sprite => Assert.StartsWith("ani_", sprite));
+			if (run == 1)
+				Play.Tap("0_0");
+			else
+				Engine.Frame();
+			frames[run] = Enumerable.Range(0, 40).Select(frame =>
+			{
+				Engine.Frame();
+				return string.Join(" ", Play.Board().Cast<string>()) + " " + Play.Label("ScoreLabel") + " " + (scene == "cubegameClicks" ? Play.Label("ClicksLabel") : "");
+			}).ToArray();
+		}
+		Assert.Equal(frames[0], frames[1]);
 	}
 
 	[Theory]
@@ -71,6 +117,20 @@ public class ModeTests
 
 		Assert.Equal(colour, GameObject.Find(lone).GetComponent<UISprite>().spriteName);
 		Assert.Equal("0", Play.Label("ScoreLabel"));
+	}
+
+	[Fact]
+	public void ATapInTest_ScWhileItsMoveAnimatesIsIgnored()
+	{
+		Play.Start("cubegameScore", 1, scoreScript: typeof(test_Sc));
+		string pair = Play.Cell(run => run >= 2);
+		int run = Play.Run(Play.Board(), int.Parse(pair.Split('_')[0]), int.Parse(pair.Split('_')[1]));
+
+		Play.Tap(pair);
+		Play.Tap(pair);
+		Engine.Wait(2);
+
+		Assert.Equal(run.ToString(), Play.Label("ScoreLabel"));
 	}
 
 	[Theory]
@@ -113,14 +173,17 @@ public class ModeTests
 	}
 
 	[Theory]
-	[InlineData("cubegameScore")]
-	[InlineData("cubegameTime")]
-	[InlineData("cubegameClicks")]
-	[InlineData("cubegame")]
-	public void MenuOnTheFailedPromptLoadsTheMenu(string scene)
+	[InlineData("cubegameScore", "Button_Menu_failed")]
+	[InlineData("cubegameTime", "Button_Menu_failed")]
+	[InlineData("cubegameTime", "Button_Menu_Pause")]
+	[InlineData("cubegameClicks", "Button_Menu_failed")]
+	[InlineData("cubegame", "Button_Menu_failed")]
+	public void MenuOnAPromptLoadsTheMenuUnfrozen(string scene, string menu)
 	{
 		Play.Start(scene, 1);
-		Play.Send("Button_Menu_failed");
+		Play.Send("Button_Pause");
+		Play.Send(menu);
 		Assert.Equal("test", Engine.SceneName);
+		Assert.Equal(1f, Time.timeScale);
 	}
 }
