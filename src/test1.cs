@@ -38,7 +38,7 @@ using System.Threading;
 	GameObject object_TimerLabel;
 	UILabel label_TimerLabel;
 	
-	bool _isLevelCompleted;
+	bool _isInputLocked;
 	bool _isPauseCheck;
 	
 	int rowLength=0;
@@ -236,14 +236,14 @@ using System.Threading;
 			 // Setting the lock stops clicks while paused. timeScale 0 also freezes the countdown
 			 // and the animation waits, so resuming puts back the lock that a move or
 			 // regeneration held.
-			 _isPauseCheck = _isLevelCompleted;
-			 _isLevelCompleted = true;
+			 _isPauseCheck = _isInputLocked;
+			 _isInputLocked = true;
 			 Time.timeScale = 0f;
 			 NGUITools.SetActive(object_PausePromptSprite, true);
 		 }
 		 else if (NGUITools.GetActive(object_PausePromptSprite) && Input.GetKeyDown(KeyCode.Escape))
 		 {
-			 _isLevelCompleted = _isPauseCheck;
+			 _isInputLocked = _isPauseCheck;
 			 Time.timeScale = 1f;
 			 NGUITools.SetActive(object_PausePromptSprite, false);
 		 }
@@ -256,7 +256,7 @@ using System.Threading;
 		 // The level ends when the timer reaches zero, or the click budget does and the last tap's
 		 // move has been applied (the input lock is released). isScoreToSubmit makes the pass or
 		 // fail outcome happen only once, because Update keeps running after that.
-		 if (RegularContent.targetTime_accordingTo_Level==0 || (target_clicks_number==0 && _isLevelCompleted == false))
+		 if (RegularContent.targetTime_accordingTo_Level==0 || (target_clicks_number==0 && _isInputLocked == false))
 		 {
 			 if (isScoreToSubmit)
 			 {
@@ -341,8 +341,8 @@ using System.Threading;
 
 	 /// <summary>
 	 /// Receives clicks from every board cell, since each cell's UIButtonMessage targets UIRoot.
-	 /// _isLevelCompleted works as an input lock. It is set here and cleared only when the
-	 /// animation chain finishes, or by the pause and resume paths.
+	 /// _isInputLocked is set here and cleared only when the animation chain finishes, or by the
+	 /// pause and resume paths.
 	 /// </summary>
 	 void itemClicked(GameObject go)
 	{
@@ -351,14 +351,14 @@ using System.Threading;
 		 {
 			 if (Input.GetKeyDown(KeyCode.Escape))
 			 {
-				 _isLevelCompleted = true;
+				 _isInputLocked = true;
 				 return;
 			 }
 		 }
 		
-		 if (_isLevelCompleted == false)
+		 if (_isInputLocked == false)
 		 {
-			 _isLevelCompleted = true;
+			 _isInputLocked = true;
 			 // A click costs one from the limit even when nothing matches. The clicked cell alone
 			 // gives a list of one, which scores nothing.
 			 target_clicks_number--;
@@ -1071,7 +1071,7 @@ using System.Threading;
 			RegularContent.LevelArray[RegularContent.level_clicked] = 1;
 			PlayerPrefsX.SetIntArray("LevelArray", RegularContent.LevelArray);
 		}
-		_isLevelCompleted = true;
+		_isInputLocked = true;
 		Time.timeScale = 0f;
 		NGUITools.SetActive(object_LevelCompletionSprite, true);
 		
@@ -1138,13 +1138,13 @@ using System.Threading;
 
 	void LevelFailed_Timer_Prompt()
 	{
-		_isLevelCompleted = true;
+		_isInputLocked = true;
 		Time.timeScale = 0f;
 		NGUITools.SetActive(object_LevelFailedSprite, true);
 	}
 	void LevelFailed_Clicks_Prompt()
 	{
-		_isLevelCompleted = true;
+		_isInputLocked = true;
 		Time.timeScale = 0f;
 		NGUITools.SetActive(object_LevelFailedSprite, true);
 	}
@@ -1161,15 +1161,15 @@ using System.Threading;
 
 	void Button_Pause()
 	{
-		_isPauseCheck = _isLevelCompleted;
-		_isLevelCompleted = true;
+		_isPauseCheck = _isInputLocked;
+		_isInputLocked = true;
 		Time.timeScale = 0f;
 		NGUITools.SetActive(object_PausePromptSprite, true);
 	}
 
 	void Button_Resume()
 	{
-		_isLevelCompleted = _isPauseCheck;
+		_isInputLocked = _isPauseCheck;
 		Time.timeScale = 1f;
 		NGUITools.SetActive(object_PausePromptSprite, false);
 	}
@@ -1261,7 +1261,7 @@ using System.Threading;
 		}
 		if (isMatchCounter == 0)
 		{
-            _isLevelCompleted = true;
+            _isInputLocked = true;
 			StartCoroutine("Cube_Anim_Regenerate");
 		}
 	}
@@ -1300,7 +1300,7 @@ using System.Threading;
 
 	/// <summary>
 	/// Second half of a click: swap frames at 0.05 s steps, then apply the move. Only after this
-	/// does _isLevelCompleted go back to false, so a click can't start while a move is still being
+	/// does _isInputLocked go back to false, so a click can't start while a move is still being
 	/// animated.
 	/// </summary>
 	IEnumerator Cube_Anim_Wait_Score_Reverse()
@@ -1327,7 +1327,7 @@ using System.Threading;
 
 			StopCoroutine("Cube_Anim_Wait_Score_Reverse");
 			
-			_isLevelCompleted = false;
+			_isInputLocked = false;
 			// The board must be refilled before None_Match_Condition scans it. That scan may lock
 			// input again and start a regeneration, which unlocks clicks when it ends.
 			itemClickedPartTwo();
@@ -1365,7 +1365,7 @@ using System.Threading;
 
 			StopCoroutine("Cube_Anim_Regenerate");
 			Regenerate_Array();
-			_isLevelCompleted = false;
+			_isInputLocked = false;
 		}
 
 
@@ -1399,7 +1399,7 @@ using System.Threading;
 
 	public void SetSubmitScore_On()
 	{
-		_isLevelCompleted = true;
+		_isInputLocked = true;
 		NGUITools.SetActive(object_Panel_SubmitBoard, true);
 		NGUITools.SetActive(object_LevelCompletionSprite, false);
 		GameObject.Find("UI Root").transform.GetComponent<SubmitScoreUI>().SetStart();
@@ -1417,7 +1417,7 @@ using System.Threading;
 			PlayerPrefsX.SetIntArray("LevelArray", RegularContent.LevelArray);
 		}
 		Time.timeScale = 0f;
-		_isLevelCompleted = true;
+		_isInputLocked = true;
 		NGUITools.SetActive(object_LevelCompletionSprite, true);
 	}
 }

@@ -4,9 +4,8 @@ using System.Collections.Generic;
 using System.Threading;
 using UnityEngine;
 /// <summary>
-/// Drives one click-limited level. _isLevelCompleted doubles as the input lock: while it is true,
-/// taps on tiles are ignored. It is set on pause, on win or loss, and while a clear or regenerate
-/// animation runs.
+/// Drives one click-limited level. While _isInputLocked is true, taps on tiles are ignored. It is
+/// set on pause, on win or loss, and while a clear or regenerate animation runs.
 /// </summary>
 public class test_Clicks : MonoBehaviour {
 
@@ -34,7 +33,7 @@ public class test_Clicks : MonoBehaviour {
 
 	bool isDefaultClicked = false;
 	bool isUserClicked = false;
-	bool _isLevelCompleted;
+	bool _isInputLocked;
 	bool _isPauseCheck;
 
 	/// <summary>
@@ -249,13 +248,13 @@ public class test_Clicks : MonoBehaviour {
 		// Escape closes it.
 		if (NGUITools.GetActive(object_GameScreenSprite) && !NGUITools.GetActive(object_PausePromptSprite) && !NGUITools.GetActive(object_LevelCompletionSprite) && !NGUITools.GetActive(object_LevelFailedSprite) && !NGUITools.GetActive(object_Panel_SubmitBoard) && Input.GetKeyDown(KeyCode.Escape))
 		{
-			_isLevelCompleted = true;
+			_isInputLocked = true;
 			NGUITools.SetActive (object_PausePromptSprite, true);
 		}
 		
 		else if (NGUITools.GetActive(object_PausePromptSprite) && Input.GetKeyDown(KeyCode.Escape))
 		{
-			_isLevelCompleted = list_ToDestroy.Count > 0;
+			_isInputLocked = list_ToDestroy.Count > 0;
 			NGUITools.SetActive (object_PausePromptSprite, false);
 		}
 
@@ -327,14 +326,14 @@ public class test_Clicks : MonoBehaviour {
 		//Check whether game is in playing state
 		if (NGUITools.GetActive(object_PausePromptSprite) && NGUITools.GetActive(object_LevelCompletionSprite) && NGUITools.GetActive(object_LevelFailedSprite) && Input.GetKeyDown(KeyCode.Escape))
 		{
-			_isLevelCompleted = true;
+			_isInputLocked = true;
 			return;
 		}
 
 		// The clear animation runs on while paused and releases the lock at its end, so the
 		// pause prompt itself also stops taps.
-		if (!_isLevelCompleted && !NGUITools.GetActive(object_PausePromptSprite)) {
-			_isLevelCompleted = true;
+		if (!_isInputLocked && !NGUITools.GetActive(object_PausePromptSprite)) {
+			_isInputLocked = true;
 
 			// A click is spent even when the tap matches nothing. A lone tile still costs one
 			// click and scores 0.
@@ -903,7 +902,7 @@ public class test_Clicks : MonoBehaviour {
 			RegularContent.LevelArray[RegularContent.level_clicked] = 1;
 			PlayerPrefsX.SetIntArray("LevelArray", RegularContent.LevelArray);
 		}
-		_isLevelCompleted = true;
+		_isInputLocked = true;
 		NGUITools.SetActive (object_LevelCompletionSprite, true);
 
 	}
@@ -945,7 +944,7 @@ public class test_Clicks : MonoBehaviour {
 	
 	//Prompt Sprite for GameOver upon clicks exhausted
 	void LevelFailed_Clicks_Prompt(){
-		_isLevelCompleted = true;
+		_isInputLocked = true;
 		NGUITools.SetActive (object_LevelFailedSprite, true);
 	}
 	
@@ -956,13 +955,13 @@ public class test_Clicks : MonoBehaviour {
 	
 	//Clicks to pause the game 
 	void Button_Pause(){
-		_isLevelCompleted = true;
+		_isInputLocked = true;
 		NGUITools.SetActive (object_PausePromptSprite, true);
 	}
 	
 	void Button_Resume(){
 		// A clear still animating keeps the lock until it ends.
-		_isLevelCompleted = list_ToDestroy.Count > 0;
+		_isInputLocked = list_ToDestroy.Count > 0;
 		NGUITools.SetActive (object_PausePromptSprite, false);
 	}
 	
@@ -1038,7 +1037,7 @@ public class test_Clicks : MonoBehaviour {
 		// Locks input while the regenerate animation plays. Cube_Anim_Regenerate releases the lock
 		// when it finishes.
 		if (isMatchCounter == 0) {
-			_isLevelCompleted = true;
+			_isInputLocked = true;
 			StartCoroutine("Cube_Anim_Regenerate");
 		}
 	}
@@ -1094,7 +1093,7 @@ public class test_Clicks : MonoBehaviour {
 			// The order matters here. Input is released first, then the clear and score are
 			// applied and the board is tested for moves, so that the end of the level or a
 			// regeneration can lock it again.
-			_isLevelCompleted = false;
+			_isInputLocked = false;
 			itemClickedPartTwo();
 			None_Match_Condition ();
 		}
@@ -1121,7 +1120,7 @@ public class test_Clicks : MonoBehaviour {
 			COUNTER_ANIMATION = 0;
 			StopCoroutine("Cube_Anim_Regenerate");
 			Regenerate_Array();
-			_isLevelCompleted = false;
+			_isInputLocked = false;
 		}
 	}
 	
@@ -1153,7 +1152,7 @@ public class test_Clicks : MonoBehaviour {
 	/// Shows the submit board in place of the completion prompt.
 	/// </summary>
 	public void SetSubmitScore_On(){
-		_isLevelCompleted = true;
+		_isInputLocked = true;
 		NGUITools.SetActive (object_Panel_SubmitBoard, true);
 		NGUITools.SetActive (object_LevelCompletionSprite, false);
 		GameObject.Find ("UI Root").transform.GetComponent<SubmitScoreUI> ().SetStart ();
@@ -1170,7 +1169,7 @@ public class test_Clicks : MonoBehaviour {
 			RegularContent.LevelArray[RegularContent.level_clicked] = 1;
 			PlayerPrefsX.SetIntArray("LevelArray", RegularContent.LevelArray);
 		}
-		_isLevelCompleted = true;
+		_isInputLocked = true;
 		NGUITools.SetActive (object_LevelCompletionSprite, true);
 	}
 }

@@ -35,7 +35,7 @@ public class test_Sc : MonoBehaviour {
 	private GameObject object_Panel_SubmitBoard;
 	private bool 	isDefaultClicked = false;
 	private bool	isUserClicked = false;
-	private bool 	_isLevelCompleted = false;
+	private bool 	_isInputLocked = false;
 
 	
 	private bool _isMatched_Right;
@@ -183,7 +183,7 @@ public class test_Sc : MonoBehaviour {
 	void Update () {
 
 		// Escape opens the pause prompt only when the game screen shows and no other overlay is
-		// open. Setting _isLevelCompleted blocks taps while paused.
+		// open. Setting _isInputLocked blocks taps while paused.
 		if(NGUITools.GetActive (object_GameScreenSprite ) == true 
 		                  &&  NGUITools .GetActive (object_PausePromptSprit) ==false
 		                  &&  NGUITools .GetActive (object_LevelCompletionSprite ) == false
@@ -193,13 +193,13 @@ public class test_Sc : MonoBehaviour {
 		   )
 		{
 	
-			_isLevelCompleted =true;
+			_isInputLocked =true;
 			NGUITools .SetActive (object_PausePromptSprit ,true);
 
 		}
 		else if ( NGUITools .GetActive (object_PausePromptSprit ) == true && NGUITools .GetActive (object_Panel_SubmitBoard ) ==false && Input .GetKeyDown (KeyCode.Escape ) == true)
 		{
-			_isLevelCompleted =list_ToDestroy.Count > 0 ;
+			_isInputLocked =list_ToDestroy.Count > 0 ;
 			NGUITools .SetActive (object_PausePromptSprit ,false);
 		}
 		else if ( NGUITools .GetActive (object_Panel_SubmitBoard ) == true &&  Input .GetKeyDown (KeyCode.Escape ) == true){
@@ -411,12 +411,11 @@ public class test_Sc : MonoBehaviour {
 	#region	itemClicked
 	void itemClicked(GameObject go)
 	{	
-		// _isLevelCompleted is the input lock: a tap holds it until its animations end, and both
-		// pause paths set it. The animations run on while paused, so the pause prompt also stops
-		// taps.
-		if(_isLevelCompleted == false && NGUITools .GetActive (object_PausePromptSprit) == false)
+		// A tap holds _isInputLocked until its animations end, and both pause paths set it. The
+		// animations run on while paused, so the pause prompt also stops taps.
+		if(_isInputLocked == false && NGUITools .GetActive (object_PausePromptSprit) == false)
 		{
-			_isLevelCompleted = true;
+			_isInputLocked = true;
 			string str =go.name ;
 			
 			string temp_str = str;
@@ -1124,7 +1123,7 @@ public class test_Sc : MonoBehaviour {
 	#region .....LevelCompletionSprite......Methods
 	void LevelCompletePrompt()
 	{
-		_isLevelCompleted =true;
+		_isInputLocked =true;
 		NGUITools .SetActive (object_LevelCompletionSprite ,true);
 	}	//	End		//	LevelCompletePrompt
 	
@@ -1170,13 +1169,13 @@ public class test_Sc : MonoBehaviour {
 	
 	void Button_Pause()
 	{
-		_isLevelCompleted = true;
+		_isInputLocked = true;
 		NGUITools .SetActive (object_PausePromptSprit ,true);
 	}	//	End		//  Button_Pause
 	
 	void Button_Resume()
 	{
-		_isLevelCompleted = list_ToDestroy.Count > 0;
+		_isInputLocked = list_ToDestroy.Count > 0;
 		NGUITools .SetActive (object_PausePromptSprit ,false);
 	}	//	End		// 	Button_Resume
 #endregion
@@ -1350,7 +1349,7 @@ public class test_Sc : MonoBehaviour {
 			COUNTER = 0;
 			StopCoroutine ("SwapWait");
 			// Released before the move is applied, so that LevelCompletePrompt can lock it again.
-			_isLevelCompleted = false;
+			_isInputLocked = false;
 			itemClickedPartTwo();
 		}
 	}

@@ -34,11 +34,10 @@ List<string> list_ToDestroy = new List<string>();
 	private bool isUserClicked;
 	
 	/// <summary>
-	/// Acts as the input lock despite its name. True blocks taps while an animation, pause or
-	/// result prompt runs, and it is set back to false when the animation chain finishes or play
-	/// resumes.
+	/// True blocks taps while an animation, pause or result prompt runs. It is set back to false
+	/// when the animation chain finishes or play resumes.
 	/// </summary>
-	private bool _isLevelCompleted;
+	private bool _isInputLocked;
 	
 	public GameObject UIRoot;
 	public GameObject UIGrid;
@@ -211,7 +210,7 @@ List<string> list_ToDestroy = new List<string>();
 			
 			
 			if(Input.GetKeyDown(KeyCode.Escape)){
-				_isLevelCompleted = true;
+				_isInputLocked = true;
 				NGUITools.SetActive(object_PausePromptSprit,true);
 			}
 		}
@@ -222,7 +221,7 @@ List<string> list_ToDestroy = new List<string>();
 			
 			
 			if(Input.GetKeyDown(KeyCode.Escape)){
-				_isLevelCompleted = list_ToDestroy.Count > 0;
+				_isInputLocked = list_ToDestroy.Count > 0;
 				NGUITools.SetActive(object_PausePromptSprit,false);
 			}
 		}
@@ -231,7 +230,7 @@ List<string> list_ToDestroy = new List<string>();
 			
 			
 			if(Input.GetKeyDown(KeyCode.Escape)){
-				_isLevelCompleted = false;
+				_isInputLocked = false;
 				NGUITools.SetActive(object_Panel_SubmitBoard,false);
 			}
 		}
@@ -416,13 +415,13 @@ List<string> list_ToDestroy = new List<string>();
 		
 		if(NGUITools.GetActive(object_PausePromptSprit) == true || NGUITools.GetActive(object_LevelCompletionSprite) == true
 			|| NGUITools.GetActive(object_LevelFailedSprite) == true || NGUITools.GetActive(object_Panel_SubmitBoard) == true ){
-			_isLevelCompleted = true;
+			_isInputLocked = true;
 			return;
 		}
 	
-		if (_isLevelCompleted == false){
+		if (_isInputLocked == false){
 		
-			_isLevelCompleted = true;
+			_isInputLocked = true;
 				
 				string str = go.name;
 				
@@ -1248,7 +1247,7 @@ List<string> list_ToDestroy = new List<string>();
 			PlayerPrefsX.SetIntArray("LevelArray",RegularContent.LevelArray);
 		}
 		
-		_isLevelCompleted = true;
+		_isInputLocked = true;
 		
 		NGUITools.SetActive(object_LevelCompletionSprite,true);
 		
@@ -1301,13 +1300,13 @@ List<string> list_ToDestroy = new List<string>();
 	/// </summary>
 	void Button_Pause(){
 		
-		_isLevelCompleted = true;
+		_isInputLocked = true;
 		NGUITools.SetActive(object_PausePromptSprit,true);
 	}
 	
 	void Button_Resume(){
 		
-		_isLevelCompleted = list_ToDestroy.Count > 0;
+		_isInputLocked = list_ToDestroy.Count > 0;
 		NGUITools.SetActive(object_PausePromptSprit,false);
 	}
 	
@@ -1393,7 +1392,7 @@ List<string> list_ToDestroy = new List<string>();
 		}
 		
 		if(isMatchCounter == 0){
-			_isLevelCompleted = true;
+			_isInputLocked = true;
 			
 			StartCoroutine("Cube_Anim_Regenerate");
 		}
@@ -1489,7 +1488,7 @@ List<string> list_ToDestroy = new List<string>();
 			
 			// Released before the move is applied, so that a lock set by the level's end or by
 			// None_Match_Condition for Cube_Anim_Regenerate stays set.
-			_isLevelCompleted = false;
+			_isInputLocked = false;
 			
 			itemClickedPartTwo();
 			
@@ -1539,7 +1538,7 @@ List<string> list_ToDestroy = new List<string>();
 			
 			Regenerate_Array();
 			
-			_isLevelCompleted = false;
+			_isInputLocked = false;
 			
 		}
 		
@@ -1601,7 +1600,7 @@ List<string> list_ToDestroy = new List<string>();
 			PlayerPrefsX.SetIntArray("LevelArray",RegularContent.LevelArray);
 		}
 		
-		_isLevelCompleted = true;
+		_isInputLocked = true;
 		
 		NGUITools.SetActive(object_LevelCompletionSprite,true);	
 

@@ -36,7 +36,7 @@ public class test_Time : MonoBehaviour {//UI
 	bool isTimerWorks=false;
 	int timervalue;
 
-	bool _isLevelCompleted=false;
+	bool _isInputLocked=false;
 	bool _isPauseCheck=false;
 
 	private List<string> list_ToDestroy = new List<string>();
@@ -235,8 +235,8 @@ public class test_Time : MonoBehaviour {//UI
 				
 				// Locks tile clicks while paused; resuming puts back the lock as it was, since a
 				// move or regeneration frozen by the pause still holds it.
-				_isPauseCheck = _isLevelCompleted;
-				_isLevelCompleted = true;
+				_isPauseCheck = _isInputLocked;
+				_isInputLocked = true;
 				// to freeze the game.
 				Time.timeScale = 0;
 				NGUITools.SetActive (object_PausePromptSprite, true);
@@ -247,7 +247,7 @@ public class test_Time : MonoBehaviour {//UI
 			         && (!(NGUITools.GetActive (object_Panel_SubmitBoard)))
 			         && Input.GetKeyDown (KeyCode.Escape)) {
 
-				_isLevelCompleted = _isPauseCheck;
+				_isInputLocked = _isPauseCheck;
 				Time.timeScale = 1;
 				NGUITools.SetActive (object_PausePromptSprite, false);
 			} else if ((NGUITools.GetActive (object_Panel_SubmitBoard))
@@ -369,13 +369,13 @@ public class test_Time : MonoBehaviour {//UI
 			&& Input.GetKeyDown (KeyCode.Escape)) {
 						
 						
-						_isLevelCompleted = true;
+						_isInputLocked = true;
 
 						return;
 				}
-		 else if (_isLevelCompleted == false)
+		 else if (_isInputLocked == false)
 		{
-			_isLevelCompleted=true;
+			_isInputLocked=true;
 		string btnPosition=go.name;
 		//Splitting goes here;
 		//Clicked Button having: 0_1,0_0,
@@ -1086,7 +1086,7 @@ public class test_Time : MonoBehaviour {//UI
 						PlayerPrefsX.SetIntArray ("LevelArray", RegularContent.LevelArray);
 				}
 
-		_isLevelCompleted=true;
+		_isInputLocked=true;
 		Time.timeScale=0;
 		NGUITools.SetActive (object_LevelCompletionSprite, true);
 
@@ -1144,7 +1144,7 @@ public class test_Time : MonoBehaviour {//UI
 
 	void LevelFailed_Timer_Prompt(){
 
-		_isLevelCompleted=true;//used to stop continueous clicking on buttons
+		_isInputLocked=true;//used to stop continueous clicking on buttons
 		Time.timeScale=0; //Freeze Time.
 		NGUITools.SetActive (object_LevelFailedSprite, true);
 	}
@@ -1159,8 +1159,8 @@ public class test_Time : MonoBehaviour {//UI
 
 	void Button_Pause(){
 		//Pause Prompt Sprite
-		_isPauseCheck=_isLevelCompleted;
-		_isLevelCompleted=true;
+		_isPauseCheck=_isInputLocked;
+		_isInputLocked=true;
 		Time.timeScale=0;
 		NGUITools.SetActive(object_PausePromptSprite,true);
 
@@ -1169,7 +1169,7 @@ public class test_Time : MonoBehaviour {//UI
 	void Button_Resume(){
 
 		//To Resume the GamePlay.
-		_isLevelCompleted=_isPauseCheck;
+		_isInputLocked=_isPauseCheck;
 		Time.timeScale=1;
 		//Hides the panel.
 		NGUITools.SetActive(object_PausePromptSprite,false);
@@ -1259,7 +1259,7 @@ public class test_Time : MonoBehaviour {//UI
 
 		if(isMatchCounter==0){
 			//Stop game play
-			_isLevelCompleted=true;
+			_isInputLocked=true;
 				//start animation-->change to sprites, adjust size
 				StartCoroutine("Cube_Anim_Regenerate");
 		}
@@ -1335,7 +1335,7 @@ public class test_Time : MonoBehaviour {//UI
 			COUNTER_ANIMATION=0;
 			StopCoroutine ("Cube_Anim_Wait_Score_Reverse");
 
-			_isLevelCompleted = false;
+			_isInputLocked = false;
 			// This is where arr, the score and the sprites actually change. Everything before this
 			// was only visual.
 			itemClickedPartTwo ();
@@ -1371,7 +1371,7 @@ public class test_Time : MonoBehaviour {//UI
 			
 			//RegenerateArray
 			Regenerate_Array();
-			_isLevelCompleted=false;
+			_isInputLocked=false;
 
 		}
 		
@@ -1451,7 +1451,7 @@ public class test_Time : MonoBehaviour {//UI
 				
 				// Freezes the countdown and animations, and locks clicks for the end screen.
 				Time.timeScale=0;
-				_isLevelCompleted=true;
+				_isInputLocked=true;
 				NGUITools.SetActive(object_LevelCompletionSprite,true);
 
 
