@@ -32,22 +32,21 @@ public class SubmitScoreUI : MonoBehaviour {
 		NoticeBoardText = GameObject.Find ("NoticeBoardText");
 		EditButton = GameObject.Find("EditName");
 		Character=GameObject.Find("Character");
-		int i = UnityEngine.Random.Range(1,11);
-		IconId = i.ToString();
+		IconId = UnityEngine.Random.Range(1,11).ToString();
 		Character.GetComponent<UISprite>().spriteName="character_"+IconId;
 		ScoreText=GameObject.Find("ScoreText");
-		ScoreText.GetComponent<UILabel> ().text = ScoreId.ToString ();
+		ScoreText.GetComponent<UILabel> ().text = ScoreId;
 		SubmitButton = GameObject.Find("SubmitButton");
 		NGUITools.SetActive (NoticeBoardText, false);
 		DefaultNameText = GameObject.Find("DefaultNameText");
-		DefaultNameText.GetComponent<UILabel>().text=NameId.ToString();
-		NameText.GetComponent<UILabel>().text=NameId.ToString();
+		DefaultNameText.GetComponent<UILabel>().text=NameId;
+		NameText.GetComponent<UILabel>().text=NameId;
 		IconList=GameObject.Find("Icon List");
 		Panel_Score=GameObject.Find("Panel - SubmitBoard");
 		OkName = GameObject.Find ("OkName");
 		NGUITools.SetActive (OkName, false);
 		if(NameId != "Enter Name"){
-			DefaultNameText.GetComponent<UILabel> ().text = NameId.ToString ();
+			DefaultNameText.GetComponent<UILabel> ().text = NameId;
 			NGUITools.SetActive (NameSprite, false);
 		} else{
 			NGUITools.SetActive (DefaultNameText, false);
@@ -79,7 +78,6 @@ public class SubmitScoreUI : MonoBehaviour {
 		yield return W_submit_score;
 		try{
 			if (W_submit_score.error == null && W_submit_score.isDone) {
-				string rest = W_submit_score.text;
 				Response = true;
 				NGUITools.SetActive (NoticeBoardText, true);
 				NoticeBoardText.GetComponent<UILabel> ().text = "Submit Score Successfully!!!";
@@ -125,7 +123,7 @@ public class SubmitScoreUI : MonoBehaviour {
 				NGUITools.SetActive (NameSprite, false);
 			}
 			NGUITools.SetActive(DefaultNameText, true);
-			DefaultNameText.GetComponent<UILabel>().text=NameId.ToString();
+			DefaultNameText.GetComponent<UILabel>().text=NameId;
 			if (NGUITools.GetActive (EditButton)) {
 				NGUITools.SetActive (EditButton, false);
 			}
@@ -179,7 +177,7 @@ public class SubmitScoreUI : MonoBehaviour {
 		}
 		ScoreText.GetComponent<UILabel>().text=ScoreId;
 		if(NameId != "Enter Name"){
-			DefaultNameText.GetComponent<UILabel> ().text = NameId.ToString ();
+			DefaultNameText.GetComponent<UILabel> ().text = NameId;
 			NGUITools.SetActive (NameSprite, false);
 		} else{
 			NGUITools.SetActive (DefaultNameText, false);

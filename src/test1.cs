@@ -365,7 +365,7 @@ using System.Threading;
 			 String name = go.name;
 			 // Cell objects are named "row_col", for example "3_5", by ArrayGenerator. This parse
 			 // depends on that format.
-			 string[] name_splitter = name.Split("_"[0]);
+			 string[] name_splitter = name.Split('_');
 			 row_ClickedCube = int.Parse(name_splitter[0]);
 			 col_ClickedCube = int.Parse(name_splitter[1]);
 

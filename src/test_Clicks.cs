@@ -339,13 +339,12 @@ public class test_Clicks : MonoBehaviour {
 			// click and scores 0.
 			target_clicks_number--;
 			string name = go.name;
-			// Splits the object name "r_c" back into grid indices. This local arr hides the grid
-			// field of the same name inside this block.
-			string[] arr = name.Split ('_');
-			row_ClickedCube = (int.Parse (arr [0]));
-			col_ClickedCube = (int.Parse (arr [1]));
+			// Splits the object name "r_c" back into grid indices.
+			string[] split_str = name.Split ('_');
+			row_ClickedCube = int.Parse (split_str [0]);
+			col_ClickedCube = int.Parse (split_str [1]);
 
-			list_ToDestroy.Add (name.ToString ());
+			list_ToDestroy.Add (name);
 
 			//Check for OverFlow Exception and inside enclosed in try-catch
 			ConnectedCubes ();
@@ -438,7 +437,7 @@ public class test_Clicks : MonoBehaviour {
 			COUNTER_ANIMATION++;
 				for(int i=0 ; i<list_ToDestroy.Count;i++)
 				{
-					GameObject object_Break = GameObject.Find(list_ToDestroy[i].ToString());
+					GameObject object_Break = GameObject.Find(list_ToDestroy[i]);
 					//change size for respective green images
 					object_Break.GetComponent<UISprite>().width = 70;
 					object_Break.GetComponent<UISprite>().height = 70;
@@ -1077,7 +1076,7 @@ public class test_Clicks : MonoBehaviour {
 			COUNTER_ANIMATION++;
 				for(int i=0 ; i<list_ToDestroy.Count;i++)
 				{
-					GameObject object_Break_Reverse = GameObject.Find(list_ToDestroy[i].ToString());
+					GameObject object_Break_Reverse = GameObject.Find(list_ToDestroy[i]);
 					//change size for respective green images
 					object_Break_Reverse.GetComponent<UISprite>().width = 70;
 					object_Break_Reverse.GetComponent<UISprite>().height = 70;

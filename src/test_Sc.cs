@@ -366,7 +366,7 @@ public class test_Sc : MonoBehaviour {
 			COUNTER_ANIMATION++;
 			for (int temp = 0; temp < list_ToDestroy.Count; temp++)
 			{
-				GameObject object_Break = GameObject.Find(list_ToDestroy [temp].ToString());
+				GameObject object_Break = GameObject.Find(list_ToDestroy [temp]);
 				object_Break.GetComponent<UISprite> ().width = 70;
 				object_Break.GetComponent<UISprite> ().height = 70;
 					
@@ -418,9 +418,7 @@ public class test_Sc : MonoBehaviour {
 			_isInputLocked = true;
 			string str =go.name ;
 			
-			string temp_str = str;
-			
-			string[] split_str = temp_str.Split('_');
+			string[] split_str = str.Split('_');
 			
 			// The cell position is parsed back from the button name. Any renamed button would
 			// break this parse.

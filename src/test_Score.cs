@@ -467,7 +467,7 @@ List<string> list_ToDestroy = new List<string>();
 			for(int i = 0; i < list_ToDestroy.Count; i++){
 				
 				
-				GameObject object_Break = GameObject.Find(list_ToDestroy[i].ToString());
+				GameObject object_Break = GameObject.Find(list_ToDestroy[i]);
 				object_Break.GetComponent<UISprite>().width = 70;
 				object_Break.GetComponent<UISprite>().height = 70;
 				
@@ -1467,7 +1467,7 @@ List<string> list_ToDestroy = new List<string>();
 			for(int i = 0; i < list_ToDestroy.Count; i++){
 				
 				
-				GameObject object_Break_Reverse = GameObject.Find(list_ToDestroy[i].ToString());
+				GameObject object_Break_Reverse = GameObject.Find(list_ToDestroy[i]);
 				object_Break_Reverse.GetComponent<UISprite>().width = 70;
 				object_Break_Reverse.GetComponent<UISprite>().height = 70;
 				

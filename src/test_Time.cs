@@ -257,7 +257,7 @@ public class test_Time : MonoBehaviour {//UI
 			}
 
 
-		label_TimerLabel_Time.text=""+RegularContent.targetTime_accordingTo_Level.ToString();
+		label_TimerLabel_Time.text=""+RegularContent.targetTime_accordingTo_Level;
 
 		//Check if Gameplay limit(time) Interval is end.
 		if(RegularContent.targetTime_accordingTo_Level==0 && isScoreToSubmit==true ){
@@ -380,7 +380,7 @@ public class test_Time : MonoBehaviour {//UI
 		//Splitting goes here;
 		//Clicked Button having: 0_1,0_0,
 		//split because both of r,c value are hyphenated by "_".
-		string[] buttonClicked=btnPosition.Split( new char[] {"_"[0]});
+		string[] buttonClicked=btnPosition.Split('_');
 
 		//Store the value into our var.
 		row_ClickedCube=int.Parse(buttonClicked[0]);
@@ -420,7 +420,7 @@ public class test_Time : MonoBehaviour {//UI
 						COUNTER_ANIMATION++;
 						for (int i=0; i<list_ToDestroy.Count; i++) {
 
-								GameObject object_Break = GameObject.Find (list_ToDestroy [i].ToString ());
+								GameObject object_Break = GameObject.Find (list_ToDestroy [i]);
 							// The tiles grow to 100 during the break; the reverse step brings them
 							// to 70, and the refill brings them back to 50.
 							object_Break.GetComponent<UISprite> ().width = 100;
@@ -1323,7 +1323,7 @@ public class test_Time : MonoBehaviour {//UI
 			COUNTER_ANIMATION++;
 			for (int i=0; i<list_ToDestroy.Count; i++) {
 				
-				GameObject object_Break_Reverse = GameObject.Find (list_ToDestroy [i].ToString ());
+				GameObject object_Break_Reverse = GameObject.Find (list_ToDestroy [i]);
 				object_Break_Reverse.GetComponent<UISprite> ().width = 70;
 				object_Break_Reverse.GetComponent<UISprite> ().height = 70;
 				object_Break_Reverse.GetComponent<UISprite> ().spriteName = cube_Animation_Swap [COUNTER_ANIMATION];
