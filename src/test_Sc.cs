@@ -297,8 +297,8 @@ public class test_Sc : MonoBehaviour {
 	{
 		// The first cell sits at local (10, 20). Cells are spaced 60 apart across and 58 apart
 		// down.
-		float temp = 10;
-		float temp1 = 20;
+		float x = 10;
+		float y = 20;
 
 		for (i = 0; i < rowLength; i++)
 		{
@@ -312,10 +312,10 @@ public class test_Sc : MonoBehaviour {
 				Button [i,j]= Instantiate (Resources .Load ("Prefab/PrefabLabel")  ,Vector3 .zero,Quaternion .identity )as GameObject ;
 				Button [i,j].gameObject .name =i.ToString ("")+"_"+j.ToString("") ;		
 				Button [i,j].gameObject .transform.parent =this .UIGrid.transform  ;
-				Button [i,j].gameObject.transform.localPosition = new Vector3(temp, temp1, 0);
+				Button [i,j].gameObject.transform.localPosition = new Vector3(x, y, 0);
 				Button [i,j].transform.localScale =Vector3 .one ;
 
-				temp += 60;
+				x += 60;
 				
 				// Button messages go to UIRoot, so taps reach itemClicked on this script.
 				Button [i,j].GetComponent<UIButtonMessage>().target =this .UIRoot  ;
@@ -346,8 +346,8 @@ public class test_Sc : MonoBehaviour {
 				
 				
 			}
-			temp1 -= 58;
-			temp = 10;
+			y -= 58;
+			x = 10;
 			
 		}
 		
@@ -364,9 +364,9 @@ public class test_Sc : MonoBehaviour {
 		if (list_ToDestroy.Count >= 2 && COUNTER_ANIMATION < cube_Animation_Green.Length - 1)
 		{
 			COUNTER_ANIMATION++;
-			for (int temp = 0; temp < list_ToDestroy.Count; temp++)
+			for (int i = 0; i < list_ToDestroy.Count; i++)
 			{
-				GameObject object_Break = GameObject.Find(list_ToDestroy [temp]);
+				GameObject object_Break = GameObject.Find(list_ToDestroy [i]);
 				object_Break.GetComponent<UISprite> ().width = 70;
 				object_Break.GetComponent<UISprite> ().height = 70;
 					
@@ -463,33 +463,33 @@ public class test_Sc : MonoBehaviour {
 			
 			// This pass restores the resting sprite for every cell whose code is unchanged. Cells
 			// in the group were left showing the last animation frame, and this pass resets them.
-			for (int temp = 0; temp < rowLength; temp++)
+			for (int i = 0; i < rowLength; i++)
 			{
-				for (int temp1 = 0; temp1 < colLength; temp1++)
+				for (int j = 0; j < colLength; j++)
 				{
-					if (arr[temp, temp1] == 1)
+					if (arr[i, j] == 1)
 					{
-						if (Button[temp, temp1].GetComponent<UISprite>().spriteName != "boubble_green")
+						if (Button[i, j].GetComponent<UISprite>().spriteName != "boubble_green")
 						{
-							Button[temp, temp1].GetComponent<UISprite>().spriteName = "boubble_green";
+							Button[i, j].GetComponent<UISprite>().spriteName = "boubble_green";
 						}
-					} else if (arr[temp, temp1] == 2)
+					} else if (arr[i, j] == 2)
 					{
-						if (Button[temp, temp1].GetComponent<UISprite>().spriteName != "boubble_red")
+						if (Button[i, j].GetComponent<UISprite>().spriteName != "boubble_red")
 						{
-							Button[temp, temp1].GetComponent<UISprite>().spriteName = "boubble_red";
+							Button[i, j].GetComponent<UISprite>().spriteName = "boubble_red";
 						}
-					} else if (arr[temp, temp1] == 3)
+					} else if (arr[i, j] == 3)
 					{
-						if (Button[temp, temp1].GetComponent<UISprite>().spriteName != "boubble_blue")
+						if (Button[i, j].GetComponent<UISprite>().spriteName != "boubble_blue")
 						{
-							Button[temp, temp1].GetComponent<UISprite>().spriteName = "boubble_blue";
+							Button[i, j].GetComponent<UISprite>().spriteName = "boubble_blue";
 						}
-					} else if (arr[temp, temp1] == 4)
+					} else if (arr[i, j] == 4)
 					{
-						if (Button[temp, temp1].GetComponent<UISprite>().spriteName != "boubble_yellow")
+						if (Button[i, j].GetComponent<UISprite>().spriteName != "boubble_yellow")
 						{
-							Button[temp, temp1].GetComponent<UISprite>().spriteName = "boubble_yellow";
+							Button[i, j].GetComponent<UISprite>().spriteName = "boubble_yellow";
 						}
 					}
 				}
